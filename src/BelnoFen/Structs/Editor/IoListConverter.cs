@@ -1,0 +1,41 @@
+using System;
+using BelnoFen.Structs;
+using System.ComponentModel;
+
+
+namespace BelnoFen.Structs.Editor
+{
+    /// <summary>
+    /// Lets the property grid accept typed text for an IoList.
+    /// </summary>
+    public class IoListConverter : TypeConverter
+    {
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+        {
+            if (typeof(string).IsAssignableFrom(sourceType))
+            {
+                return true;
+            }
+            else
+            {
+                return base.CanConvertFrom(context, sourceType);
+            }
+        }
+
+        /// <summary>
+        /// Returns the string itself. Conversion to IoList happens through IoList's implicit
+        /// operator when the value is assigned.
+        /// </summary>
+        public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+        {
+            if (value is string)
+            {
+                string str = value as string;
+                return str;
+            }
+            else
+                return base.ConvertFrom(context, culture, value);
+        }
+    }
+
+}
