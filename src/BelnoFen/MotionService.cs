@@ -56,7 +56,7 @@ namespace BelnoFen
         }
 
         #region 内部方法
-        internal void DoDestory()
+        internal override void DoDestory()
         {
             this.Close();
         }

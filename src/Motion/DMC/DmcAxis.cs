@@ -74,6 +74,30 @@ namespace Motion.DMC
             }
         }
 
+        public bool PositiveLimit
+        {
+            get { return (Dmc1380.d1000_get_axis_status(axisNo) & (int)Ax_Motion_IO_DMC.AX_MOTION_IO_EL_PLUS) != 0; }
+        }
+
+        public bool NegativeLimit
+        {
+            get { return (Dmc1380.d1000_get_axis_status(axisNo) & (int)Ax_Motion_IO_DMC.AX_MOTION_IO_EL_MINUS) != 0; }
+        }
+
+        public bool Origin
+        {
+            get { return (Dmc1380.d1000_get_axis_status(axisNo) & (int)Ax_Motion_IO_DMC.AX_MOTION_IO_ORG) != 0; }
+        }
+
+        /// <summary>
+        /// The card counts no encoder, so this reads and writes the command position.
+        /// </summary>
+        public double EncoderPosition
+        {
+            get { return Position; }
+            set { Position = value; }
+        }
+
         public GPIOCollection InputIOs { get;
             set;
         } = new GPIOCollection();
@@ -119,6 +143,38 @@ namespace Motion.DMC
         }
 
         /// <summary>
+        /// The card has no position compare, so this does nothing, as ClrCmp.
+        /// </summary>
+        public void SetCmpMode(ushort cmp, int[] list, int t, ushort level)
+        {
+        }
+
+        /// <summary>
+        /// The card has no soft limits, so none are applied.
+        /// </summary>
+        public bool SetSoftLimit(bool enable, double nlimit, double plimit)
+        {
+            return false;
+        }
+
+        public void SetMotionParams(double startVelocity, double velocity, double accTime, double decTime)
+        {
+            artVel = (int)startVelocity;
+            vel = (int)velocity;
+            acc = accTime;
+            dec = decTime;
+        }
+
+        /// <summary>
+        /// homeDir true means CCW, as AxisMap.Home sends it.
+        /// </summary>
+        public void SetHomeParams(bool homeDir, int homeMode)
+        {
+            this.homeDir = homeDir ? Direction.CCW : Direction.CW;
+            this.homeMode = homeMode;
+        }
+
+        /// <summary>
         /// 减速停止
         /// </summary>
         public void DecStop()
@@ -160,7 +216,8 @@ namespace Motion.DMC
         /// </summary>
         public void Home()
         {
-            CheckError(Dmc1380.d1000_home_move(axisNo, artVel, vel, acc));
+            // A negative speed homes towards CCW.
+            CheckError(Dmc1380.d1000_home_move(axisNo, artVel, homeDir == Direction.CCW ? -vel : vel, acc));
         }
 
         /// <summary>
@@ -177,12 +234,32 @@ namespace Motion.DMC
         }
 
         /// <summary>
+        /// The card has no call that changes a running target, so the move starts again toward it.
+        /// </summary>
+        public void OnlineChangeTargetPos(double pos)
+        {
+            AbsMove(pos);
+        }
+
+        /// <summary>
         /// 设置轴输出
         /// </summary>
         /// <param name="bitNo"></param>
         /// <param name="val"></param>
         public void SetOutput(int bitNo, bool val)
         {
+            Dmc1380.d1000_out_bit((ushort)bitNo, val ? 0 : 1);
+        }
+
+        /// <summary>
+        /// Inverts the output, holds it for time ms, then restores it.
+        /// </summary>
+        public void ReverseOutput(int bitNo, int time)
+        {
+            int old = GetOutput(bitNo);
+            SetOutput(bitNo, old != 0);
+            System.Threading.Thread.Sleep(time);
+            SetOutput(bitNo, old == 0);
         }
 
         /// <summary>
@@ -191,9 +268,10 @@ namespace Motion.DMC
         /// <param name="rCode"></param>
         public static void CheckError(int rCode)
         {
-            // Nonzero return codes are currently passed over silently.
+            // A nonzero return code is thrown as a DMCException that names the code.
             if (rCode != 0)
             {
+                throw new DMCException((ErrorCode_DMC)rCode);
             }
 
         }

@@ -19,6 +19,10 @@ namespace Motion.DMC
 
         public void ReverseOutput(int bitNo, int time)
         {
+            int old = GetOutput(bitNo);
+            SetOutput(bitNo, old != 0);
+            System.Threading.Thread.Sleep(time);
+            SetOutput(bitNo, old == 0);
         }
 
         public void SetOutput(int bitNo, bool val)

@@ -236,11 +236,10 @@ namespace BelnoFen.Motion.Manage
 
         public Form CreateJogForm(string mapName)
         {
-            // mapName is never compared here, so the form opens for the first axis that resolves
-            // to a loaded card, whatever name was passed.
+            // The form opens for the first axis with this name that resolves to a loaded card.
             foreach (AxisParams axisParams in AxisParamsMaps)
             {
-                if (cardMaps.ContainsKey(axisParams.CardIndex))
+                if (mapName.Equals(axisParams.MapName) && cardMaps.ContainsKey(axisParams.CardIndex))
                 {
                     ICard tmpCard =  cardMaps[axisParams.CardIndex].Card;
                     if (tmpCard.Axes.Count > axisParams.AxisIndex)
@@ -513,7 +512,7 @@ namespace BelnoFen.Motion.Manage
                 {
                     // A relative ModuleFile is resolved against the process working directory, not
                     // the config file's folder.
-                    var assembly = System.Reflection.Assembly.LoadFile(Path.GetFullPath(cardMap.ModuleFile));
+                    var assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.GetFullPath(cardMap.ModuleFile));
                     foreach (var t in assembly.GetTypes())
                     {
                         // Every public concrete ICard type in the module is created and loaded. If

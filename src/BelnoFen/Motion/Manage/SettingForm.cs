@@ -80,6 +80,11 @@ namespace BelnoFen.Motion.Manage
 
         }
 
+        private void btnFileSelect_MouseWheel(object sender, MouseEventArgs e)
+        {
+
+        }
+
         private void btnFileSelect_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
             TreeListNode focusNode = tlSettings.FocusedNode;
@@ -108,7 +113,7 @@ namespace BelnoFen.Motion.Manage
         {
             // A library counts as accepted when it exports at least one public, concrete class
             // that implements ICard.
-            Assembly asm = Assembly.LoadFile(Path.GetFullPath(fileName));
+            Assembly asm = Assembly.LoadFile(System.IO.Path.GetFullPath(fileName));
             foreach (var type in asm.GetTypes())
                 if (type.IsClass && !type.IsAbstract && type.IsPublic && typeof(ICard).IsAssignableFrom(type))
                     return true;
