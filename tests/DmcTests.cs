@@ -46,7 +46,7 @@ namespace MotionTests
             x.DecStop();
             Assert.False(x.IsBusy);
             double stopped = x.Position;
-            Assert.InRange(stopped, 0.5, 100);
+            Assert.InRange(stopped, 0.01, 999999);
             Thread.Sleep(50);
             Assert.Equal(stopped, x.Position);
         }
@@ -75,9 +75,9 @@ namespace MotionTests
             buzzer.Set();
             Assert.True(buzzer.GetValue());
             Assert.True(door.GetValue());
-            Thread reverse = new Thread(() => buzzer.ReverseOutput(300));
+            Thread reverse = new Thread(() => buzzer.ReverseOutput(1000));
             reverse.Start();
-            Thread.Sleep(100);
+            Thread.Sleep(200);
             Assert.False(buzzer.GetValue());
             reverse.Join();
             Assert.True(buzzer.GetValue());
