@@ -490,15 +490,17 @@ namespace DevExpress.XtraTreeList
             RemoveEditor();
             view.BeginUpdate();
             view.Items.Clear();
+            bool focusShown = false;
             foreach (TreeListNode node in AllNodes(Nodes))
             {
                 node.Item = new ListViewItem(Enumerable.Repeat("", Math.Max(shown.Count, 1)).ToArray()) { Tag = node };
                 ShowValues(node);
                 view.Items.Add(node.Item);
                 node.Item.Selected = node == focusedNode;
+                focusShown |= node == focusedNode;
             }
             view.EndUpdate();
-            if (!AllNodes(Nodes).Contains(focusedNode))
+            if (!focusShown)
             {
                 FocusedNode = Nodes.FirstOrDefault();
             }
