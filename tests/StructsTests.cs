@@ -11,6 +11,22 @@ namespace MotionTests
 {
     public class StructsTests
     {
+        public class Settings
+        {
+            public IoList Outputs { get; set; }
+            public YesNo Enabled { get; set; }
+        }
+
+        /// <summary>
+        /// Stores typed text the way a property grid does: through the converter of the property's
+        /// type, then PropertyDescriptor.SetValue.
+        /// </summary>
+        private static void SetFromText(object target, string name, string text)
+        {
+            System.ComponentModel.PropertyDescriptor property = System.ComponentModel.TypeDescriptor.GetProperties(target)[name];
+            property.SetValue(target, property.Converter.ConvertFromString(text));
+        }
+
         /// <summary>
         /// Shows the editor's drop-down in a window and presses the button with the given text.
         /// </summary>
@@ -88,7 +104,10 @@ namespace MotionTests
             Assert.False(list[1].Value);
             Assert.Equal("UV灯:开,点胶:关", list.ToString());
             Assert.True(new IoListConverter().CanConvertFrom(null, typeof(string)));
-            Assert.Equal("点胶:开", new IoListConverter().ConvertFrom(null, null, "点胶:开"));
+            Settings settings = new Settings();
+            SetFromText(settings, "Outputs", "UV灯:开");
+            Assert.Equal(IoItem.OutList.UV灯, Assert.Single(settings.Outputs).Name);
+            Assert.True(settings.Outputs[0].Value);
             Assert.Empty((IoList)"什么都没有");
         }
 
@@ -105,7 +124,9 @@ namespace MotionTests
             Assert.True((YesNo)"是");
             Assert.Equal("否", (string)(YesNo)false);
             Assert.Equal("否", (string)(YesNo)null);
-            Assert.Equal("是", new YesNoConverter().ConvertFrom(null, null, "是"));
+            Settings settings = new Settings();
+            SetFromText(settings, "Enabled", "是");
+            Assert.True(settings.Enabled);
         }
 
         [Fact]

@@ -23,15 +23,14 @@ namespace BelnoFen.Structs.Editor
         }
 
         /// <summary>
-        /// Returns the string itself. Conversion to IoList happens through IoList's implicit
-        /// operator when the value is assigned.
+        /// Converts the text to an IoList through IoList's implicit string operator.
         /// </summary>
         public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
         {
             if (value is string)
             {
                 string str = value as string;
-                return str;
+                return (IoList)str;
             }
             else
                 return base.ConvertFrom(context, culture, value);

@@ -22,8 +22,7 @@ namespace BelnoFen.Structs.Editor
         }
 
         /// <summary>
-        /// Returns the string itself. Conversion to YesNo comes from YesNo's implicit string
-        /// operator.
+        /// Converts the text to a YesNo through YesNo's implicit string operator.
         /// </summary>
         public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
         {
@@ -32,7 +31,7 @@ namespace BelnoFen.Structs.Editor
             if (value is string)
             {
                 string str = value as string;
-                return str;
+                return (YesNo)str;
 
             }
             else
