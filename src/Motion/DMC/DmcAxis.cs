@@ -252,14 +252,12 @@ namespace Motion.DMC
         }
 
         /// <summary>
-        /// Inverts the output, holds it for time ms, then restores it.
+        /// Inverts the output, holds it for time ms, then restores it. The axis outputs are the
+        /// card's output bits, so DmcGPIO does the work.
         /// </summary>
         public void ReverseOutput(int bitNo, int time)
         {
-            int old = GetOutput(bitNo);
-            SetOutput(bitNo, old != 0);
-            System.Threading.Thread.Sleep(time);
-            SetOutput(bitNo, old == 0);
+            new DmcGPIO().ReverseOutput(bitNo, time);
         }
 
         /// <summary>
