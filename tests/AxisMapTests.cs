@@ -74,8 +74,8 @@ namespace MotionTests
             RecordingAxis axis = new RecordingAxis();
             AxisMap map = new AxisMap(axis, new AxisParams { Scale = 100, DirRvs = true, HomeDir = Direction.CCW });
             Assert.True(map.SetSoftLimit(true, -1, 2));
-            Assert.Equal(100, axis.NLimit);
-            Assert.Equal(-200, axis.PLimit);
+            Assert.Equal(-200, axis.NLimit);
+            Assert.Equal(100, axis.PLimit);
             map.Home();
             Assert.False(axis.HomeCcw);
             map.Params.DirRvs = false;

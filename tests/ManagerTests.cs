@@ -87,6 +87,16 @@ namespace MotionTests
         }
 
         [Fact]
+        public void ReLoadClosesTheCardsItDrops()
+        {
+            MotionSystemManager msm = Shipped.Load();
+            BelnoFen.Motion.Intf.ICard old = msm.CardMaps[0].Card;
+            msm.ReLoad();
+            Assert.False(old.IsInitialized);
+            Assert.NotSame(old, msm.CardMaps[0].Card);
+        }
+
+        [Fact]
         public void CreateMapsRecordEveryRequestedNameResolvedOrNot()
         {
             MotionSystemManager msm = Shipped.Load();
@@ -126,6 +136,11 @@ namespace MotionTests
                 Assert.Equal(10, MotionSystemManager.GlobalVelocityScale);
                 MotionSystemManager.GlobalVelocityScale = 2.5;
                 Assert.Equal(2.5, MotionSystemManager.GlobalVelocityScale);
+                string file = System.IO.Path.GetTempFileName();
+                File.WriteAllText(file, "<MotionManage />");
+                new MotionSystemManager().Load(file);
+                File.Delete(file);
+                Assert.Equal(0.1, MotionSystemManager.GlobalVelocityScale);
             }
             finally
             {

@@ -50,6 +50,11 @@ namespace MotionTests
             return Shipped.AnswerMessageBoxes(() => combo.SelectedIndex = combo.Items.IndexOf(mapName));
         }
 
+        private static void DoubleClick(TreeList tree)
+        {
+            typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0) });
+        }
+
         [Fact]
         public void ReshowInforShowsTheCardFilesAndTheMapTree()
         {
@@ -126,6 +131,49 @@ namespace MotionTests
             again.Load(file);
             Assert.Equal(80, again.GetAxisMap(0, 1).Vel);
             File.Delete(file);
+        }
+
+        [Fact]
+        public void TheDllCheckTakesTheStartupRelativePathAndRefusesALibraryWithoutACard()
+        {
+            using (SettingForm form = Show(Shipped.Load()))
+            {
+                System.Reflection.MethodInfo check = typeof(SettingForm).GetMethod("CheckDllFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                string module = form.GetRltPath(Path.Combine(Shipped.Folder, "Motion.DMC.dll"));
+                string noCard = form.GetRltPath(Path.Combine(Shipped.Folder, "xunit.core.dll"));
+                // The current folder moves elsewhere, as a file dialog may move it: to the startup
+                // folder's path again below the temporary folder.
+                System.Environment.CurrentDirectory = Directory.CreateDirectory(Path.GetTempPath() + Application.StartupPath).FullName;
+                Assert.True((bool)check.Invoke(form, new object[] { module }));
+                Assert.False((bool)check.Invoke(form, new object[] { noCard }));
+            }
+        }
+
+        [Fact]
+        public void DoubleClickingTheMapTreeOpensTheFocusedAxisAndNothingWhenThereAreNoCards()
+        {
+            using (SettingForm form = Show(Shipped.Load()))
+            {
+                TreeList tree = Shipped.Field<TreeList>(form, "tlMapTable");
+                tree.FocusedNode = Find(tree, "Motion object maps", "Axis1");
+                DoubleClick(tree);
+                using (Form jog = Application.OpenForms.OfType<JogForm>().Last())
+                {
+                    Assert.Equal("Y", Shipped.Field<AxisMap>(jog, "axis").Params.MapName);
+                }
+            }
+            string file = System.IO.Path.GetTempFileName();
+            File.WriteAllText(file, "<MotionManage GlobalVelocityScale=\"1\" />");
+            MotionSystemManager empty = new MotionSystemManager();
+            empty.Load(file);
+            File.Delete(file);
+            using (SettingForm form = Show(empty))
+            {
+                TreeList tree = Shipped.Field<TreeList>(form, "tlMapTable");
+                Assert.Null(tree.FocusedNode);
+                DoubleClick(tree);
+                Assert.Empty(Application.OpenForms.OfType<JogForm>());
+            }
         }
 
         [Fact]

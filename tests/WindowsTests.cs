@@ -38,6 +38,13 @@ namespace MotionTests
                 Raise(jogPositive, "OnMouseUp", LeftButton);
                 Assert.False(x.IsBusy);
                 Assert.True(x.Position > 0);
+                double stopped = x.Position;
+                Shipped.Field<TextBox>(jog, "txtDistance").Text = "";
+                Shipped.Field<Button>(jog, "btnMoveNegative").PerformClick();
+                Shipped.Field<TextBox>(jog, "txtDistance").Text = "abc";
+                Shipped.Field<Button>(jog, "btnMovePositive").PerformClick();
+                Assert.False(x.IsBusy);
+                Assert.Equal(stopped, x.Position);
             }
             msm.Close();
             double closed = x.Position;
@@ -82,6 +89,28 @@ namespace MotionTests
                 Assert.True(buzzer.GetValue());
             }
             buzzer.Reset();
+        }
+
+        [Fact]
+        public void ShowingTheLampWindowAgainDisposesTheOldLampsAndDropsUnboundOnes()
+        {
+            MotionSystemManager msm = Shipped.Load();
+            msm.CreateIOMap("StartButton", IOType.Input);
+            msm.CreateIOMap("DoorClosed", IOType.Input);
+            msm.CreateIOMap("Buzzer", IOType.Output);
+            using (Form lamps = msm.GetLedShowForm(false))
+            {
+                lamps.Show();
+                List<Control> shown = new List<Control>(Shipped.Field<List<Control>>(lamps, "InputLedControl"));
+                shown.AddRange(Shipped.Field<List<Control>>(lamps, "OutputLedControl"));
+                lamps.Hide();
+                msm.IoMaps.Remove(msm.GetIOMap(0, -1, 1, IOType.Input));
+                lamps.Show();
+                Assert.All(shown, c => Assert.True(c.IsDisposed));
+                Assert.Equal(2, Shipped.Field<List<Control>>(lamps, "InputLedControl").Count);
+                Assert.Equal(2, Shipped.Field<List<Control>>(lamps, "OutputLedControl").Count);
+                Assert.Equal("StartButton", ((GPIOMap)Assert.Single(Shipped.Field<Dictionary<int, Led>>(lamps, "InLed").Values).Tag).Params.MapName);
+            }
         }
 
         [Fact]

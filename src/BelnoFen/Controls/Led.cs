@@ -31,13 +31,17 @@ namespace BelnoFen.Controls
             g.SmoothingMode = SmoothingMode.AntiAlias;
             // Width-1 and Height-1 keep the ellipse and its one-pixel border inside the client
             // area.
-            g.FillEllipse(new SolidBrush(state?OnColor:OffColor),0,0,Width-1,Height-1);
-            g.DrawEllipse(new Pen(BorderColor),0,0,Width-1,Height-1);
+            using (Brush brush = new SolidBrush(state?OnColor:OffColor))
+            using (Pen pen = new Pen(BorderColor))
+            {
+                g.FillEllipse(brush,0,0,Width-1,Height-1);
+                g.DrawEllipse(pen,0,0,Width-1,Height-1);
+            }
             if (state)
             {
                 // Highlight is a fixed 3x5 pixel spot at a quarter of the size, so it does not
                 // scale with the control.
-                g.FillEllipse(new SolidBrush(Color.White),new Rectangle(Width/4,Height/4,
+                g.FillEllipse(Brushes.White,new Rectangle(Width/4,Height/4,
                     3,5));
             }
         }

@@ -120,7 +120,7 @@ namespace BelnoFen.Controls
                         {
                             // Highlight is placed at a quarter of each indicator, offset into that
                             // indicator's own cell.
-                            g.FillEllipse(new SolidBrush(Color.White), new Rectangle(i * (LedWidth + LedDistance) + 20 + LedWidth / 4, LedHeight / 4,
+                            g.FillEllipse(Brushes.White, new Rectangle(i * (LedWidth + LedDistance) + 20 + LedWidth / 4, LedHeight / 4,
                                 3, 5));
                         }
                     }
@@ -130,16 +130,16 @@ namespace BelnoFen.Controls
                         g.DrawEllipse(borderPen, new Rectangle(0, i * (LedHeight + LedDistance) + LedSpace, LedWidth, LedHeight));
                         if (val)
                         {
-                            g.FillEllipse(new SolidBrush(Color.White), new Rectangle(LedWidth / 4, i * (LedHeight + LedDistance) + LedSpace + LedHeight / 4,
+                            g.FillEllipse(Brushes.White, new Rectangle(LedWidth / 4, i * (LedHeight + LedDistance) + LedSpace + LedHeight / 4,
                                 3, 5));
 
                         }
 
                     }
                 }
-                    
-               
+                brush.Dispose();
             }
+            borderPen.Dispose();
         }
 
         [Browsable(true), MyDisplayName("数值"), MyCategory("基本")]

@@ -28,12 +28,12 @@ namespace BelnoFen.Structs
             int i = -1;
             while(true)
             {
-                // A comma at index 0 is treated as no comma, so the whole remaining text becomes
-                // one item and parsing stops.
+                // An empty piece, from a leading or doubled comma, parses to no item and the rest
+                // goes on.
                 i = line.IndexOf(',');
                 string valueline = String.Empty;
                 // The last piece, with no comma after it, is parsed and then the loop ends.
-                if(i<=0)
+                if(i<0)
                 {
                     valueline = line;
                 }
@@ -43,7 +43,7 @@ namespace BelnoFen.Structs
                     line= line.Remove(0, i + 1);
                 }
                 ParseItem(list, valueline);
-                if (i <= 0) break;
+                if (i < 0) break;
             }
             return list;
         }
@@ -55,8 +55,9 @@ namespace BelnoFen.Structs
             if (valueStrs.Length == 3)
             {
                 double val = 0.00;
-                // A value that does not parse becomes 0.
-                double.TryParse(valueStrs[1], out val);
+                // A value that does not parse becomes 0. Values are written and read with a dot,
+                // whatever the culture, as commas part the items.
+                double.TryParse(valueStrs[1], NumberStyles.Float, CultureInfo.InvariantCulture, out val);
                 AxisItem item = new AxisItem() { Name = valueStrs[0], Value = val, WaitDone = (YesNo)valueStrs[2] };
                 il.Add(item);
             }
@@ -67,7 +68,7 @@ namespace BelnoFen.Structs
             for (int i = 0; i < Count; i++)
             {
                 AxisItem item = this[i];
-                str += item.Name + ":" + item.Value.ToString("0.00") + ":" + item.WaitDone;
+                str += item.Name + ":" + item.Value.ToString("0.00", CultureInfo.InvariantCulture) + ":" + item.WaitDone;
                 if (i < Count - 1)
                 {
                     str += ",";

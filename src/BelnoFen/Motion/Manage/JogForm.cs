@@ -264,22 +264,23 @@ namespace BelnoFen.Motion.Manage
 
         /// <summary>
         /// Relative move built from an absolute one: target = current position minus the typed
-        /// distance, e.g. 10.5 - 2 = 8.5. double.Parse throws on empty or non-numeric text, and
-        /// this handler does not catch it.
+        /// distance, e.g. 10.5 - 2 = 8.5. Empty or non-numeric text moves nothing.
         /// </summary>
         private void btnMoveNegative_Click(object sender, EventArgs e)
         {
-            if (mgr.IsInitialized)
+            double distance;
+            if (mgr.IsInitialized && double.TryParse(txtDistance.Text, out distance))
             {
-                axis.AbsMove(axis.Position - double.Parse(txtDistance.Text));
+                axis.AbsMove(axis.Position - distance);
             }
         }
 
         private void btnMovePositive_Click(object sender, EventArgs e)
         {
-            if (mgr.IsInitialized)
+            double distance;
+            if (mgr.IsInitialized && double.TryParse(txtDistance.Text, out distance))
             {
-                axis.AbsMove(axis.Position + double.Parse(txtDistance.Text));
+                axis.AbsMove(axis.Position + distance);
             }
         }
 

@@ -180,12 +180,15 @@ namespace BelnoFen.Motion.Manage
                     {
                         InputPanel.Controls.Remove(ctl);
                     }
+                    ctl.Dispose();
                 }
+                InputLedControl.Clear();
+                InLed.Clear();
                 int x = 0, y = 0, id = 0, maxCount;
                 // Rows per column, from the panel height with a 22 px margin and a 26 px row
                 // pitch, minus one spare row. For 580 px: (580-22)/26 = 21, then 20 rows. A panel
-                // shorter than 74 px gives zero or less, and id / maxCount then fails.
-                maxCount = (InputPanel.Height - 22) / 26 - 1;
+                // shorter than 74 px still gets one row.
+                maxCount = Math.Max((InputPanel.Height - 22) / 26 - 1, 1);
                 foreach (string key in msm.InPutMapNameList)
                 {
                     GPIOMap io = msm.CreateIOMap(key, BelnoFen.Structs.IOType.Input);
@@ -236,9 +239,12 @@ namespace BelnoFen.Motion.Manage
                     {
                         OutputPanel.Controls.Remove(ctl);
                     }
+                    ctl.Dispose();
                 }
+                OutputLedControl.Clear();
+                OutLed.Clear();
                 int x = 0, y = 0, id = 0, maxCount;
-                maxCount = (OutputPanel.Height - 22) / 26 - 1;
+                maxCount = Math.Max((OutputPanel.Height - 22) / 26 - 1, 1);
                 foreach (string key in msm.OutPutMapNameList)
                 {
                     GPIOMap io = msm.CreateIOMap(key, BelnoFen.Structs.IOType.Output);

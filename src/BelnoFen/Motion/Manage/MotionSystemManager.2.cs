@@ -412,10 +412,11 @@ namespace BelnoFen.Motion.Manage
                 
                 XmlElement root = doc.DocumentElement;
 
-                // TryParse writes 0 into the field when the attribute is missing or not a number,
-                // and this skips the setter's clamp, so a file without GlobalVelocityScale leaves
-                // the scale at 0 instead of 0.1.
-                double.TryParse(root.GetAttribute("GlobalVelocityScale"), out globalVelocityScale);
+                // TryParse gives 0 when the attribute is missing or not a number, and the setter's
+                // clamp turns that into 0.1.
+                double scale;
+                double.TryParse(root.GetAttribute("GlobalVelocityScale"), out scale);
+                GlobalVelocityScale = scale;
 
                 foreach (XmlNode node in root.ChildNodes)
                 {
@@ -500,8 +501,9 @@ namespace BelnoFen.Motion.Manage
 
         private  void LoadController()
         {
-            // The cards are rebuilt from scratch. Existing CardMap objects are dropped without
-            // Close being called on them.
+            // The cards are rebuilt from scratch. Existing CardMap objects are closed first, so
+            // their drivers are released.
+            Close();
             cardMaps.Clear();
             foreach (int cardIndex in cardParamsMaps.Keys)
             {

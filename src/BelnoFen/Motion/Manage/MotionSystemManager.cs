@@ -118,8 +118,9 @@ namespace BelnoFen.Motion.Manage
 
         public bool SetSoftLimit(bool enable, double nlimit, double plimit)
         {
-            // Both limits go through the same scale and sign conversion as positions.
-            return this.axis.SetSoftLimit(enable, ((this.prms.DirRvs ? -1.0 : 1.0) * this.prms.Scale) * nlimit, ((this.prms.DirRvs ? -1.0 : 1.0) * this.prms.Scale) * plimit);
+            // Both limits go through the same scale and sign conversion as positions. DirRvs flips
+            // the signs, so the user's upper limit becomes the controller's lower one.
+            return this.axis.SetSoftLimit(enable, ((this.prms.DirRvs ? -1.0 : 1.0) * this.prms.Scale) * (this.prms.DirRvs ? plimit : nlimit), ((this.prms.DirRvs ? -1.0 : 1.0) * this.prms.Scale) * (this.prms.DirRvs ? nlimit : plimit));
         }
 
         public BelnoFen.Motion.Intf.IAxis Axis
@@ -693,16 +694,18 @@ namespace BelnoFen.Motion.Manage
         {
             if (this.msm != null)
             {
-                // Only controls from the previous build are removed; other children of myPanel1
-                // stay.
+                // Only controls from the previous build are removed and disposed; other children
+                // of myPanel1 stay.
                 foreach (Control control in this.HomeOffSetControl)
                 {
                     if (this.myPanel1.Controls.Contains(control))
                     {
                         this.myPanel1.Controls.Remove(control);
                     }
+                    control.Dispose();
                 }
                 this.HomeOffSetControl.Clear();
+                this.nuds.Clear();
                 int column = 0;
                 int row = 0;
                 int index = 0;
@@ -751,8 +754,8 @@ namespace BelnoFen.Motion.Manage
                         };
                         this.myPanel1.Controls.Add(nud);
                         this.HomeOffSetControl.Add(nud);
-                        // Keyed by the same index as the button's TabIndex. Entries are
-                        // overwritten, not cleared, between rebuilds.
+                        // Keyed by the same index as the button's TabIndex, and cleared with
+                        // each rebuild.
                         this.nuds[index] = nud;
                         Label label = new Label {
                             AutoSize = true,

@@ -96,24 +96,27 @@ namespace BelnoFen.Motion.Manage
                 if (!double.TryParse(e.NewValue.ToString(), out value))
                     e.Cancel = true;
                 else
+                {
                     MotionSystemManager.GlobalVelocityScale = value;
+                    Framework.NotifyConfigChanged();
+                }
                 // The editor always shows the stored scale. After a rejected parse, the previous
                 // value is put back.
                 e.NewValue = MotionSystemManager.GlobalVelocityScale;
             }
             // Values on top-level nodes, the card index and the "Global settings" header, cannot
-            // be edited.
+            // be edited, so nothing changes there.
             if (tlSettings.FocusedNode.ParentNode == null)
             {
                 e.Cancel = true;
-                Framework.NotifyConfigChanged();
             }
         }
         private bool CheckDllFile(string fileName)
         {
             // A library counts as accepted when it exports at least one public, concrete class
-            // that implements ICard.
-            Assembly asm = Assembly.LoadFile(System.IO.Path.GetFullPath(fileName));
+            // that implements ICard. The name is relative to the startup folder, as SelectFile
+            // gives it.
+            Assembly asm = Assembly.LoadFile(System.IO.Path.GetFullPath(System.IO.Path.Combine(Application.StartupPath, fileName)));
             foreach (var type in asm.GetTypes())
                 if (type.IsClass && !type.IsAbstract && type.IsPublic && typeof(ICard).IsAssignableFrom(type))
                     return true;
@@ -505,14 +508,19 @@ namespace BelnoFen.Motion.Manage
             OpenFileDialog fileDlg = new OpenFileDialog();
             fileDlg.Filter = fileType + " files (*." + fileType + ")|*." + fileType;
             fileDlg.InitialDirectory = Application.StartupPath;
+            // The dialog leaves the current folder as it was, since the configuration and the
+            // card modules are found from there.
+            fileDlg.RestoreDirectory = true;
             if (fileDlg.ShowDialog() == DialogResult.OK)
             {
                 // The path is stored relative to the startup folder. For example,
                 // "<startup>/libs/a.dll" becomes "libs/a.dll".
                 file = GetRltPath(fileDlg.FileName);
+                fileDlg.Dispose();
                 return true;
 
             }
+            fileDlg.Dispose();
             file = "";
             return false;
         }
@@ -593,6 +601,11 @@ namespace BelnoFen.Motion.Manage
         private void tlMapTable_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             System.Windows.Forms.Form form = null;
+            // A tree with no nodes, as with no cards, has no focused node to open.
+            if (this.tlMapTable.FocusedNode == null)
+            {
+                return;
+            }
             string mapName = this.tlMapTable.FocusedNode.GetValue("MapName").ToString();
             IOParams ioParam = tlMapTable.FocusedNode.Tag as IOParams;
             // A jog window opens only for an axis with a live map name. An IO window opens only

@@ -86,6 +86,8 @@ namespace BelnoFen.Structs.Editor
                 c.Controls.Add(btnOnFun);
                 //显示面板控件在弹出框内
                 edSvc.DropDownControl(c);
+                // The panel and its buttons are done with once the drop-down closes.
+                c.Dispose();
                 // DropDownControl blocks until CloseDropDown, so the button handlers have already
                 // set v and isOk by this point.
                 if (!isOk)
@@ -121,13 +123,21 @@ namespace BelnoFen.Structs.Editor
 
                 if ((bool)(Switch)e.Value)
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(100, Color.Green)), e.Bounds);
-                    e.Graphics.DrawString("ON", new System.Drawing.Font("Arial", 9), new SolidBrush(Color.Black), 0, 0);
+                    using (Brush brush = new SolidBrush(Color.FromArgb(100, Color.Green)))
+                    using (Font font = new System.Drawing.Font("Arial", 9))
+                    {
+                        e.Graphics.FillRectangle(brush, e.Bounds);
+                        e.Graphics.DrawString("ON", font, Brushes.Black, e.Bounds.X, e.Bounds.Y);
+                    }
                 }
                 else
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(100, Color.Red)), e.Bounds);
-                    e.Graphics.DrawString("OFF", new System.Drawing.Font("Arial", 7), new SolidBrush(Color.Black), 0, 0);
+                    using (Brush brush = new SolidBrush(Color.FromArgb(100, Color.Red)))
+                    using (Font font = new System.Drawing.Font("Arial", 7))
+                    {
+                        e.Graphics.FillRectangle(brush, e.Bounds);
+                        e.Graphics.DrawString("OFF", font, Brushes.Black, e.Bounds.X, e.Bounds.Y);
+                    }
                 }
 
 
