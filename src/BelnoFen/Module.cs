@@ -1,4 +1,4 @@
-using System.Runtime.Remoting.Contexts;
+using WindowsFormsApplication2;
 using System.Windows.Forms;
 
 namespace BelnoFen

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using System.Runtime.Remoting.Contexts;
+using WindowsFormsApplication2;
 
 namespace BelnoFen
 {
@@ -59,10 +59,10 @@ namespace BelnoFen
             {
                 return serviceInstanceList[serviceType];
             }
-            // Only key 2 is known; any other key leaves service null and fails at DoCreate.
+            // Only SERVICE_MOTION is known; any other key leaves service null and fails at DoCreate.
             switch (serviceType)
             {
-                case 2:
+                case SERVICE_MOTION:
                     service = MotionService.GetInstance();
                     break;
             }

@@ -32,7 +32,7 @@ namespace WindowsFormsApplication2
         public static void NotifyConfigChanged()
         {
             // Subscribers to SystemEvent receive the "CONFIG_CHANGED" name.
-            GetInstance().OnSystemEvent(new SystemEventArgs("CONFIG_CHANGED"));
+            GetInstance().OnSystemEvent(new SystemEventArgs(SystemEventArgs.CONFIG_CHANGED));
         }
 
         internal void OnSystemEvent(SystemEventArgs e)

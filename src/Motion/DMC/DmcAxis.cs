@@ -62,7 +62,7 @@ namespace Motion.DMC
         public bool IsBusy
         {
             // check_done returns 0 while the axis is still moving, so 0 maps to busy.
-            get { return Dmc1380.d1000_check_done(axisNo) == 0 ? true : false; }
+            get { return Dmc1380.d1000_check_done(axisNo) == 0; }
         }
 
         public bool IsAlarm
@@ -70,7 +70,7 @@ namespace Motion.DMC
             get
             {
                 // Only bit 0 of the axis status word is taken as the alarm flag.
-                return (Dmc1380.d1000_get_axis_status(axisNo) & 0x01) == 0x01 ? true : false;
+                return (Dmc1380.d1000_get_axis_status(axisNo) & (int)Ax_Motion_IO_DMC.AX_MOTION_IO_ALM) != 0;
             }
         }
 
