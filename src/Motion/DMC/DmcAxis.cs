@@ -55,7 +55,6 @@ namespace Motion.DMC
 
             set
             {
-                value = true;
             }
         }
 
@@ -124,7 +123,7 @@ namespace Motion.DMC
         /// <summary>
         /// Start speed, maximum speed and acceleration/deceleration times used by Home and AbsMove.
         /// </summary>
-        int artVel = 0;
+        int startVel = 0;
         int vel = 1000;
         double acc = 0.2;
         double dec = 0.2;
@@ -159,7 +158,7 @@ namespace Motion.DMC
 
         public void SetMotionParams(double startVelocity, double velocity, double accTime, double decTime)
         {
-            artVel = (int)startVelocity;
+            startVel = (int)startVelocity;
             vel = (int)velocity;
             acc = accTime;
             dec = decTime;
@@ -217,7 +216,7 @@ namespace Motion.DMC
         public void Home()
         {
             // A negative speed homes towards CCW.
-            CheckError(Dmc1380.d1000_home_move(axisNo, artVel, homeDir == Direction.CCW ? -vel : vel, acc));
+            CheckError(Dmc1380.d1000_home_move(axisNo, startVel, homeDir == Direction.CCW ? -vel : vel, acc));
         }
 
         /// <summary>
@@ -229,7 +228,7 @@ namespace Motion.DMC
             // The S-curve time is set to 60% of acc before each move, e.g. 0.2 s gives 0.12 s.
             CheckError(Dmc1380.d1000_set_s_profile(axisNo, acc * 0.6));
             // The target is truncated to whole pulses; the start speed here is fixed at 20, not
-            // artVel.
+            // startVel.
             CheckError(Dmc1380.d1000_start_ta_move(axisNo, (int)pos, 20, vel, acc));
         }
 
