@@ -1,31 +1,30 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using BelnoFen.Controls;
+using BelnoFen.Motion.Intf;
+using BelnoFen.Structs;
+
 namespace BelnoFen.Motion.Manage
 {
-    using BelnoFen.Controls;
-    using BelnoFen.Motion;
-    using BelnoFen.Motion.Intf;
-    using BelnoFen.Structs;
-    using System;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Drawing;
-    using System.Windows.Forms;
-
     /// <summary>
     /// Wraps one controller axis and converts between user units and controller units using its
     /// AxisParams.
     /// </summary>
     public class AxisMap
     {
-        private BelnoFen.Motion.Intf.IAxis axis = null;
-        private BelnoFen.Motion.Manage.AxisParams prms = null;
+        private IAxis axis = null;
+        private AxisParams prms = null;
 
-        internal AxisMap(BelnoFen.Motion.Intf.IAxis axis, BelnoFen.Motion.Manage.AxisParams prms)
+        internal AxisMap(IAxis axis, AxisParams prms)
         {
             this.axis = axis;
             this.prms = prms;
             // The fields are assigned before the check, but the throw means no AxisMap exists with
             // a null axis or parameter set.
-            if ((axis == null) || (prms == null))
+            if (axis == null || prms == null)
             {
                 throw new NullReferenceException("参数不能为空");
             }
@@ -36,10 +35,10 @@ namespace BelnoFen.Motion.Manage
             // Positions and velocities are in user units and are multiplied by Scale to reach
             // controller units. Acc and Dec are times and pass through unscaled. Example: Vel
             // 1000, Scale 200 and GlobalVelocityScale 0.5 send 100000.
-            this.axis.SetMotionParams((this.prms.StartVel * this.prms.Scale) * MotionSystemManager.GlobalVelocityScale, (this.prms.Vel * this.prms.Scale) * MotionSystemManager.GlobalVelocityScale, this.prms.Acc, this.prms.Dec);
+            this.axis.SetMotionParams(this.prms.StartVel * this.prms.Scale * MotionSystemManager.GlobalVelocityScale, this.prms.Vel * this.prms.Scale * MotionSystemManager.GlobalVelocityScale, this.prms.Acc, this.prms.Dec);
             // With DirRvs set, the sign flips after scaling. Example: pos 2.5, Scale 1000 and
             // DirRvs true send -2500.
-            this.axis.AbsMove(this.prms.DirRvs ? ((-pos * this.prms.Scale)) : ((pos * this.prms.Scale)));
+            this.axis.AbsMove(this.prms.DirRvs ? -pos * this.prms.Scale : pos * this.prms.Scale);
         }
 
         public void ClrCmp()
@@ -61,7 +60,7 @@ namespace BelnoFen.Motion.Manage
         {
             // Homing velocities are also cut by HomeScale, while Acc and Dec stay as set. Example:
             // Vel 1000, Scale 1, HomeScale 0.25 and global scale 1 send 250.
-            this.axis.SetMotionParams(((this.prms.StartVel * this.prms.Scale) * this.prms.HomeScale) * MotionSystemManager.GlobalVelocityScale, ((this.prms.Vel * this.prms.Scale) * this.prms.HomeScale) * MotionSystemManager.GlobalVelocityScale, this.prms.Acc, this.prms.Dec);
+            this.axis.SetMotionParams(this.prms.StartVel * this.prms.Scale * this.prms.HomeScale * MotionSystemManager.GlobalVelocityScale, this.prms.Vel * this.prms.Scale * this.prms.HomeScale * MotionSystemManager.GlobalVelocityScale, this.prms.Acc, this.prms.Dec);
             // The flag is true when HomeDir is CCW. With DirRvs set it is true when HomeDir is not
             // CCW, so reversing the axis also reverses the homing direction sent to the
             // controller.
@@ -73,7 +72,7 @@ namespace BelnoFen.Motion.Manage
         {
             // Jogging scales both velocities and the Acc and Dec times by JogScale. Example:
             // JogScale 0.5 turns Acc 0.2 into 0.1.
-            this.axis.SetMotionParams(((this.prms.StartVel * this.prms.Scale) * this.prms.JogScale) * MotionSystemManager.GlobalVelocityScale, ((this.prms.Vel * this.prms.Scale) * this.prms.JogScale) * MotionSystemManager.GlobalVelocityScale, this.prms.Acc * this.prms.JogScale, this.prms.Dec * this.prms.JogScale);
+            this.axis.SetMotionParams(this.prms.StartVel * this.prms.Scale * this.prms.JogScale * MotionSystemManager.GlobalVelocityScale, this.prms.Vel * this.prms.Scale * this.prms.JogScale * MotionSystemManager.GlobalVelocityScale, this.prms.Acc * this.prms.JogScale, this.prms.Dec * this.prms.JogScale);
             // The target is a raw controller value, not multiplied by Scale. Nothing here ends the
             // move; it runs toward this far target until DecStop or EmgStop is called or the
             // controller stops it. DirRvs swaps the sign, so a negative jog still means the
@@ -83,7 +82,7 @@ namespace BelnoFen.Motion.Manage
 
         public void JogPositive()
         {
-            this.axis.SetMotionParams(((this.prms.StartVel * this.prms.Scale) * this.prms.JogScale) * MotionSystemManager.GlobalVelocityScale, ((this.prms.Vel * this.prms.Scale) * this.prms.JogScale) * MotionSystemManager.GlobalVelocityScale, this.prms.Acc * this.prms.JogScale, this.prms.Dec * this.prms.JogScale);
+            this.axis.SetMotionParams(this.prms.StartVel * this.prms.Scale * this.prms.JogScale * MotionSystemManager.GlobalVelocityScale, this.prms.Vel * this.prms.Scale * this.prms.JogScale * MotionSystemManager.GlobalVelocityScale, this.prms.Acc * this.prms.JogScale, this.prms.Dec * this.prms.JogScale);
             // Same distance as JogNegative, with the opposite sign.
             this.axis.AbsMove(this.prms.DirRvs ? -99999999 : 99999999);
         }
@@ -91,7 +90,7 @@ namespace BelnoFen.Motion.Manage
         public void OnlineChangeTargetPos(double pos)
         {
             // Changes the target of a move in progress, using the same conversion as AbsMove.
-            this.axis.OnlineChangeTargetPos(this.prms.DirRvs ? ((-pos * this.prms.Scale)) : ((pos * this.prms.Scale)));
+            this.axis.OnlineChangeTargetPos(this.prms.DirRvs ? -pos * this.prms.Scale : pos * this.prms.Scale);
         }
 
         public void SetCmpMode(ushort cmp, int[] list, int t, ushort level)
@@ -120,10 +119,10 @@ namespace BelnoFen.Motion.Manage
         {
             // Both limits go through the same scale and sign conversion as positions. DirRvs flips
             // the signs, so the user's upper limit becomes the controller's lower one.
-            return this.axis.SetSoftLimit(enable, ((this.prms.DirRvs ? -1.0 : 1.0) * this.prms.Scale) * (this.prms.DirRvs ? plimit : nlimit), ((this.prms.DirRvs ? -1.0 : 1.0) * this.prms.Scale) * (this.prms.DirRvs ? nlimit : plimit));
+            return this.axis.SetSoftLimit(enable, (this.prms.DirRvs ? -1.0 : 1.0) * this.prms.Scale * (this.prms.DirRvs ? plimit : nlimit), (this.prms.DirRvs ? -1.0 : 1.0) * this.prms.Scale * (this.prms.DirRvs ? nlimit : plimit));
         }
 
-        public BelnoFen.Motion.Intf.IAxis Axis
+        public IAxis Axis
         {
             get
             {
@@ -131,7 +130,7 @@ namespace BelnoFen.Motion.Manage
             }
         }
 
-        public BelnoFen.Motion.Manage.AxisParams Params
+        public AxisParams Params
         {
             get
             {
@@ -145,13 +144,13 @@ namespace BelnoFen.Motion.Manage
             {
                 // Scale must not be zero: the read divides by it, and a zero Scale yields infinity
                 // or NaN instead of a position.
-                return (this.prms.DirRvs ? (-this.axis.Position / this.prms.Scale) : (this.axis.Position / this.prms.Scale));
+                return this.prms.DirRvs ? -this.axis.Position / this.prms.Scale : this.axis.Position / this.prms.Scale;
             }
             set
             {
                 // The write uses the same scale and sign conversion as moves, so the controller
                 // receives controller units.
-                this.axis.Position = this.prms.DirRvs ? ((-value * this.prms.Scale)) : ((value * this.prms.Scale));
+                this.axis.Position = this.prms.DirRvs ? -value * this.prms.Scale : value * this.prms.Scale;
             }
         }
 
@@ -159,11 +158,11 @@ namespace BelnoFen.Motion.Manage
         {
             get
             {
-                return (this.prms.DirRvs ? (-this.axis.EncoderPosition / this.prms.Scale) : (this.axis.EncoderPosition / this.prms.Scale));
+                return this.prms.DirRvs ? -this.axis.EncoderPosition / this.prms.Scale : this.axis.EncoderPosition / this.prms.Scale;
             }
             set
             {
-                this.axis.EncoderPosition = this.prms.DirRvs ? ((-value * this.prms.Scale)) : ((value * this.prms.Scale));
+                this.axis.EncoderPosition = this.prms.DirRvs ? -value * this.prms.Scale : value * this.prms.Scale;
             }
         }
 
@@ -229,7 +228,7 @@ namespace BelnoFen.Motion.Manage
         private double acc = 0.2;
         private double dec = 0.2;
         private double jogScale = 0.5;
-        private BelnoFen.Structs.Direction homeDir = BelnoFen.Structs.Direction.CCW;
+        private Direction homeDir = Direction.CCW;
         private int homeMode = 0;
         private double homeScale = 0.25;
         private double homeOffset = 0.0;
@@ -309,7 +308,7 @@ namespace BelnoFen.Motion.Manage
             set
             {
                 // Clamped to 0.03..1: 1.5 stores 1.0, and 0.01 stores 0.03.
-                this.jogScale = (value >= 0.03) ? ((value <= 1.0) ? value : 1.0) : 0.03;
+                this.jogScale = value >= 0.03 ? (value <= 1.0 ? value : 1.0) : 0.03;
             }
         }
 
@@ -340,7 +339,7 @@ namespace BelnoFen.Motion.Manage
         }
 
         [MyDisplayName("Home direction（回原点方向）"), MyCategory("Home")]
-        public BelnoFen.Structs.Direction HomeDir
+        public Direction HomeDir
         {
             get
             {
@@ -375,7 +374,7 @@ namespace BelnoFen.Motion.Manage
             set
             {
                 // Same clamp as JogScale: 0.03..1.
-                this.homeScale = (value >= 0.03) ? ((value <= 1.0) ? value : 1.0) : 0.03;
+                this.homeScale = value >= 0.03 ? (value <= 1.0 ? value : 1.0) : 0.03;
             }
         }
 
@@ -433,21 +432,21 @@ namespace BelnoFen.Motion.Manage
                 // Vel is capped against the MaxSpeed current at set time only. Set MaxSpeed before
                 // Vel, because lowering MaxSpeed later does not re-cap a stored Vel. Negative
                 // values pass unchanged.
-                this.vel = (value <= this.maxSpeed) ? value : this.maxSpeed;
+                this.vel = value <= this.maxSpeed ? value : this.maxSpeed;
             }
         }
     }
 
     public class CardMap
     {
-        private BelnoFen.Motion.Intf.ICard card = null;
-        private BelnoFen.Motion.Manage.CardParams prms = null;
+        private ICard card = null;
+        private CardParams prms = null;
 
-        internal CardMap(BelnoFen.Motion.Intf.ICard card, BelnoFen.Motion.Manage.CardParams prms)
+        internal CardMap(ICard card, CardParams prms)
         {
             this.card = card;
             this.prms = prms;
-            if ((card == null) || (prms == null))
+            if (card == null || prms == null)
             {
                 throw new NullReferenceException("参数不能为空");
             }
@@ -469,7 +468,7 @@ namespace BelnoFen.Motion.Manage
             this.card.Open();
         }
 
-        public BelnoFen.Motion.Intf.ICard Card
+        public ICard Card
         {
             get
             {
@@ -477,7 +476,7 @@ namespace BelnoFen.Motion.Manage
             }
         }
 
-        public BelnoFen.Motion.Manage.CardParams Params
+        public CardParams Params
         {
             get
             {
@@ -545,14 +544,14 @@ namespace BelnoFen.Motion.Manage
     /// </summary>
     public class GPIOMap
     {
-        private BelnoFen.Motion.Intf.IGPIO gpio = null;
-        private BelnoFen.Motion.Manage.IOParams prms = null;
+        private IGPIO gpio = null;
+        private IOParams prms = null;
 
-        internal GPIOMap(BelnoFen.Motion.Intf.IGPIO gpio, BelnoFen.Motion.Manage.IOParams prms)
+        internal GPIOMap(IGPIO gpio, IOParams prms)
         {
             this.gpio = gpio;
             this.prms = prms;
-            if ((gpio == null) || (prms == null))
+            if (gpio == null || prms == null)
             {
                 throw new NullReferenceException("参数不能为空！");
             }
@@ -561,7 +560,7 @@ namespace BelnoFen.Motion.Manage
         public bool GetValue()
         {
             // Value is true when the raw reading is 0, for inputs and outputs alike.
-            return ((this.Params.IOType == IOType.Input) ? (this.gpio.GetInput(this.prms.IOIndex) == 0) : (this.gpio.GetOutput(this.prms.IOIndex) == 0));
+            return this.Params.IOType == IOType.Input ? this.gpio.GetInput(this.prms.IOIndex) == 0 : this.gpio.GetOutput(this.prms.IOIndex) == 0;
         }
 
         public void Reset()
@@ -579,7 +578,7 @@ namespace BelnoFen.Motion.Manage
             this.gpio.SetOutput(this.Params.IOIndex, val);
         }
 
-        public BelnoFen.Motion.Intf.IGPIO Gpio
+        public IGPIO Gpio
         {
             get
             {
@@ -587,7 +586,7 @@ namespace BelnoFen.Motion.Manage
             }
         }
 
-        public BelnoFen.Motion.Manage.IOParams Params
+        public IOParams Params
         {
             get
             {
@@ -614,7 +613,7 @@ namespace BelnoFen.Motion.Manage
     public class HomeOffsetForm : Form
     {
         private MyPanel myPanel1;
-        private List<Control> HomeOffSetControl = new List<Control>();
+        private List<Control> homeOffsetControls = new List<Control>();
         private Dictionary<int, NumericUpDown> nuds = new Dictionary<int, NumericUpDown>();
         private MotionSystemManager msm = null;
         private IContainer components = null;
@@ -625,16 +624,16 @@ namespace BelnoFen.Motion.Manage
             this.InitializeComponent();
         }
 
-        private void btnApplyZOffset_Click(object sender, EventArgs e)
+        private void btnApplyOffset_Click(object sender, EventArgs e)
         {
             if (this.msm != null)
             {
-                BelnoFen.Motion.Manage.AxisMap tag = (sender as Control).Tag as BelnoFen.Motion.Manage.AxisMap;
-                if (tag != null)
+                AxisMap axis = (sender as Control).Tag as AxisMap;
+                if (axis != null)
                 {
                     // The AxisMap comes from the button's Tag and the editor from its TabIndex.
                     // Only the parameter changes here; no axis moves.
-                    tag.Params.HomeOffset = (double) this.nuds[(sender as Control).TabIndex].Value;
+                    axis.Params.HomeOffset = (double)this.nuds[(sender as Control).TabIndex].Value;
                 }
                 this.ReshowOffsets();
                 WindowsFormsApplication2.Framework.NotifyConfigChanged();
@@ -643,7 +642,7 @@ namespace BelnoFen.Motion.Manage
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (this.components != null))
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
@@ -654,13 +653,13 @@ namespace BelnoFen.Motion.Manage
         {
             // Closing is cancelled and the window hidden, so the same instance can be shown again.
             // Its controls are rebuilt on each show.
-            base.Hide();
+            this.Hide();
             e.Cancel = true;
         }
 
         private void FormHomeOffset_VisibleChanged(object sender, EventArgs e)
         {
-            if (base.Visible)
+            if (this.Visible)
             {
                 // Rebuild first, so ReshowOffsets fills the fresh editors with current HomeOffset
                 // values.
@@ -672,22 +671,22 @@ namespace BelnoFen.Motion.Manage
         private void InitializeComponent()
         {
             this.myPanel1 = new MyPanel();
-            base.SuspendLayout();
-            this.myPanel1.BackColor = System.Drawing.Color.Gray;
+            this.SuspendLayout();
+            this.myPanel1.BackColor = Color.Gray;
             this.myPanel1.Dock = DockStyle.Fill;
-            this.myPanel1.Location = new System.Drawing.Point(0, 0);
+            this.myPanel1.Location = new Point(0, 0);
             this.myPanel1.Name = "myPanel1";
-            this.myPanel1.Size = new System.Drawing.Size(0x397, 0x225);
+            this.myPanel1.Size = new Size(919, 549);
             this.myPanel1.TabIndex = 0;
-            base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 12f);
-            base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new System.Drawing.Size(0x397, 0x225);
-            base.Controls.Add(this.myPanel1);
-            base.Name = "FormHomeOffset";
+            this.AutoScaleDimensions = new SizeF(6f, 12f);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(919, 549);
+            this.Controls.Add(this.myPanel1);
+            this.Name = "FormHomeOffset";
             this.Text = "轴原点补偿";
-            base.FormClosing += new FormClosingEventHandler(this.FormHomeOffset_FormClosing);
-            base.VisibleChanged += new EventHandler(this.FormHomeOffset_VisibleChanged);
-            base.ResumeLayout(false);
+            this.FormClosing += new FormClosingEventHandler(this.FormHomeOffset_FormClosing);
+            this.VisibleChanged += new EventHandler(this.FormHomeOffset_VisibleChanged);
+            this.ResumeLayout(false);
         }
 
         private void LoadControl()
@@ -696,7 +695,7 @@ namespace BelnoFen.Motion.Manage
             {
                 // Only controls from the previous build are removed and disposed; other children
                 // of myPanel1 stay.
-                foreach (Control control in this.HomeOffSetControl)
+                foreach (Control control in this.homeOffsetControls)
                 {
                     if (this.myPanel1.Controls.Contains(control))
                     {
@@ -704,7 +703,7 @@ namespace BelnoFen.Motion.Manage
                     }
                     control.Dispose();
                 }
-                this.HomeOffSetControl.Clear();
+                this.homeOffsetControls.Clear();
                 this.nuds.Clear();
                 int column = 0;
                 int row = 0;
@@ -712,10 +711,10 @@ namespace BelnoFen.Motion.Manage
                 // This is how many rows fit per column: 45 px per row after a 25 px top margin.
                 // With the default 549 px height, (549 - 25) / 45 = 11 rows. Below 70 px the
                 // result is 0 and the division below throws DivideByZeroException.
-                int rowsPerColumn = (this.myPanel1.Height - 0x19) / 0x2d;
+                int rowsPerColumn = (this.myPanel1.Height - 25) / 45;
                 foreach (string str in this.msm.AxisMapNameList)
                 {
-                    BelnoFen.Motion.Manage.AxisMap axis = this.msm.CreateAxisMap(str);
+                    AxisMap axis = this.msm.CreateAxisMap(str);
                     // index advances only for names that resolve to an axis, so a button, editor
                     // and label share one index with no gaps.
                     if (axis != null)
@@ -727,48 +726,48 @@ namespace BelnoFen.Motion.Manage
                         // The button's TabIndex carries the index the click handler uses to find
                         // the matching editor in nuds.
                         Button button = new Button {
-                            Location = new System.Drawing.Point(0x13a + (0x192 * column), 0x19 + (0x2d * row)),
+                            Location = new Point(314 + 402 * column, 25 + 45 * row),
                             Name = "btnApplyOffset" + index,
-                            Size = new System.Drawing.Size(0x58, 0x1d),
+                            Size = new Size(88, 29),
                             Tag = axis,
                             Text = "应 用",
                             TabIndex = index,
                             UseVisualStyleBackColor = true
                         };
-                        button.Click += new EventHandler(this.btnApplyZOffset_Click);
+                        button.Click += new EventHandler(this.btnApplyOffset_Click);
                         this.myPanel1.Controls.Add(button);
-                        this.HomeOffSetControl.Add(button);
+                        this.homeOffsetControls.Add(button);
                         NumericUpDown nud = new NumericUpDown {
-                            BackColor = System.Drawing.Color.FromArgb(0xff, 0xff, 0xc0),
+                            BackColor = Color.FromArgb(255, 255, 192),
                             DecimalPlaces = 3,
-                            Font = new System.Drawing.Font("宋体", 14f),
-                            Location = new System.Drawing.Point(0xb7 + (0x192 * column), 0x19 + (0x2d * row)),
-                            Minimum = new decimal(-100),
-                            Maximum = new decimal(100),
+                            Font = new Font("宋体", 14f),
+                            Location = new Point(183 + 402 * column, 25 + 45 * row),
+                            Minimum = -100,
+                            Maximum = 100,
                             Name = "nudOffset" + index,
                             ReadOnly = false,
-                            Size = new System.Drawing.Size(0x7a, 0x1d),
+                            Size = new Size(122, 29),
                             TabIndex = index,
                             Tag = axis,
                             TextAlign = HorizontalAlignment.Right
                         };
                         this.myPanel1.Controls.Add(nud);
-                        this.HomeOffSetControl.Add(nud);
+                        this.homeOffsetControls.Add(nud);
                         // Keyed by the same index as the button's TabIndex, and cleared with
                         // each rebuild.
                         this.nuds[index] = nud;
                         Label label = new Label {
                             AutoSize = true,
-                            Font = new System.Drawing.Font("宋体", 14f),
-                            ForeColor = System.Drawing.Color.White,
-                            Location = new System.Drawing.Point(0x21 + (0x192 * column), 0x19 + (0x2d * row)),
+                            Font = new Font("宋体", 14f),
+                            ForeColor = Color.White,
+                            Location = new Point(33 + 402 * column, 25 + 45 * row),
                             Name = "lbl" + index,
-                            Size = new System.Drawing.Size(0x6d, 0x13),
+                            Size = new Size(109, 19),
                             TabIndex = index,
                             Text = axis.Params.MapName + ":"
                         };
                         this.myPanel1.Controls.Add(label);
-                        this.HomeOffSetControl.Add(label);
+                        this.homeOffsetControls.Add(label);
                         index++;
                     }
                 }
@@ -779,13 +778,13 @@ namespace BelnoFen.Motion.Manage
         {
             foreach (NumericUpDown nud in this.nuds.Values)
             {
-                BelnoFen.Motion.Manage.AxisMap tag = nud.Tag as BelnoFen.Motion.Manage.AxisMap;
-                if (tag != null)
+                AxisMap axis = nud.Tag as AxisMap;
+                if (axis != null)
                 {
                     // NumericUpDown.Value throws ArgumentOutOfRangeException outside
                     // Minimum..Maximum, so HomeOffset must stay within -100..100 for this window
                     // to show.
-                    nud.Value = (decimal) tag.Params.HomeOffset;
+                    nud.Value = (decimal)axis.Params.HomeOffset;
                 }
             }
         }
@@ -796,15 +795,15 @@ namespace BelnoFen.Motion.Manage
     /// </summary>
     public class IOForm : Form
     {
-        private BelnoFen.Motion.Manage.GPIOMap io = null;
-        private BelnoFen.Motion.Manage.MotionSystemManager mgr = null;
+        private GPIOMap io = null;
+        private MotionSystemManager mgr = null;
         private IContainer components = null;
         private Label ledName;
         private Led led1;
         private Label lblname;
         private Timer tmrUpdateUI;
 
-        public IOForm(BelnoFen.Motion.Manage.GPIOMap io, BelnoFen.Motion.Manage.MotionSystemManager mgr)
+        public IOForm(GPIOMap io, MotionSystemManager mgr)
         {
             this.io = io;
             this.mgr = mgr;
@@ -813,7 +812,7 @@ namespace BelnoFen.Motion.Manage
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (this.components != null))
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
@@ -827,62 +826,62 @@ namespace BelnoFen.Motion.Manage
             this.lblname = new Label();
             this.tmrUpdateUI = new Timer(this.components);
             this.led1 = new Led();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.ledName.AutoSize = true;
-            this.ledName.ForeColor = System.Drawing.Color.White;
-            this.ledName.Location = new System.Drawing.Point(12, 9);
+            this.ledName.ForeColor = Color.White;
+            this.ledName.Location = new Point(12, 9);
             this.ledName.Name = "ledName";
-            this.ledName.Size = new System.Drawing.Size(0x47, 12);
+            this.ledName.Size = new Size(71, 12);
             this.ledName.TabIndex = 0;
             this.ledName.Text = "输入/输出：";
             this.lblname.AutoSize = true;
-            this.lblname.ForeColor = System.Drawing.Color.White;
-            this.lblname.Location = new System.Drawing.Point(0x4a, 0x30);
+            this.lblname.ForeColor = Color.White;
+            this.lblname.Location = new Point(74, 48);
             this.lblname.Name = "lblname";
-            this.lblname.Size = new System.Drawing.Size(0x47, 12);
+            this.lblname.Size = new Size(71, 12);
             this.lblname.TabIndex = 9;
             this.lblname.Text = "输入/输出：";
             this.tmrUpdateUI.Enabled = true;
             this.tmrUpdateUI.Interval = 200;
             this.tmrUpdateUI.Tick += new EventHandler(this.tmrUpdateUI_Tick);
-            this.led1.BorderColor = System.Drawing.Color.Black;
-            this.led1.Location = new System.Drawing.Point(0x20, 0x29);
+            this.led1.BorderColor = Color.Black;
+            this.led1.Location = new Point(32, 41);
             this.led1.Name = "led1";
-            this.led1.OffColor = System.Drawing.Color.Black;
-            this.led1.OnColor = System.Drawing.Color.Lime;
-            this.led1.Size = new System.Drawing.Size(0x1b, 0x1a);
+            this.led1.OffColor = Color.Black;
+            this.led1.OnColor = Color.Lime;
+            this.led1.Size = new Size(27, 26);
             this.led1.State = false;
             this.led1.TabIndex = 8;
             this.led1.Text = "led1";
             this.led1.MouseDoubleClick += new MouseEventHandler(this.led1_MouseDoubleClick);
-            base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 12f);
-            base.AutoScaleMode = AutoScaleMode.Font;
-            this.BackColor = System.Drawing.Color.Gray;
-            base.ClientSize = new System.Drawing.Size(400, 0x5f);
-            base.Controls.Add(this.lblname);
-            base.Controls.Add(this.led1);
-            base.Controls.Add(this.ledName);
-            base.MaximizeBox = false;
-            base.Name = "IOForm";
+            this.AutoScaleDimensions = new SizeF(6f, 12f);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.BackColor = Color.Gray;
+            this.ClientSize = new Size(400, 95);
+            this.Controls.Add(this.lblname);
+            this.Controls.Add(this.led1);
+            this.Controls.Add(this.ledName);
+            this.MaximizeBox = false;
+            this.Name = "IOForm";
             this.Text = "IO操作";
-            base.VisibleChanged += new EventHandler(this.IOForm_VisibleChanged);
-            base.ResumeLayout(false);
-            base.PerformLayout();
+            this.VisibleChanged += new EventHandler(this.IOForm_VisibleChanged);
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
 
         private void IOForm_VisibleChanged(object sender, EventArgs e)
         {
-            if (this.Visible && (this.io != null))
+            if (this.Visible && this.io != null)
             {
                 // Captions are set on each show, so they follow io's parameters at that moment.
-                this.ledName.Text = (this.io.Params.IOType == IOType.Input) ? "输入：" : "输出：";
-                this.lblname.Text = string.Format("卡号：{0}-轴号{1}-点位{2}-名称{3}", new object[] { this.io.Params.CardIndex, this.io.Params.AxisIndex, this.io.Params.IOIndex, this.io.Params.MapName });
+                this.ledName.Text = this.io.Params.IOType == IOType.Input ? "输入：" : "输出：";
+                this.lblname.Text = string.Format("卡号：{0}-轴号{1}-点位{2}-名称{3}", this.io.Params.CardIndex, this.io.Params.AxisIndex, this.io.Params.IOIndex, this.io.Params.MapName);
             }
         }
 
         private void led1_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (((this.io != null) && (this.mgr != null)) && ((this.io.Params.IOType == IOType.Output) && this.mgr.IsInitialized))
+            if (this.io != null && this.mgr != null && this.io.Params.IOType == IOType.Output && this.mgr.IsInitialized)
             {
                 // Only outputs toggle, and only once the manager is initialized. The new value is
                 // the opposite of the current GetValue reading.
@@ -892,7 +891,7 @@ namespace BelnoFen.Motion.Manage
 
         private void tmrUpdateUI_Tick(object sender, EventArgs e)
         {
-            if (((this.Visible && (this.io != null)) && (this.mgr != null)) && this.mgr.IsInitialized)
+            if (this.Visible && this.io != null && this.mgr != null && this.mgr.IsInitialized)
             {
                 // Polled every 200 ms. No read happens while the form is hidden or before the
                 // manager is initialized.
@@ -905,9 +904,9 @@ namespace BelnoFen.Motion.Manage
     {
         private int cardIndex = 0;
         private int axisIndex = -2;
-        private int iOIndex = -1;
+        private int ioIndex = -1;
         private string mapName = string.Empty;
-        private BelnoFen.Structs.IOType iOType = BelnoFen.Structs.IOType.Input;
+        private IOType ioType = IOType.Input;
 
         [Browsable(false)]
         public int AxisIndex
@@ -940,24 +939,24 @@ namespace BelnoFen.Motion.Manage
         {
             get
             {
-                return this.iOIndex;
+                return this.ioIndex;
             }
             set
             {
-                this.iOIndex = value;
+                this.ioIndex = value;
             }
         }
 
         [Browsable(false)]
-        public BelnoFen.Structs.IOType IOType
+        public IOType IOType
         {
             get
             {
-                return this.iOType;
+                return this.ioType;
             }
             set
             {
-                this.iOType = value;
+                this.ioType = value;
             }
         }
 
