@@ -36,9 +36,9 @@ namespace BelnoFen.Motion.Intf
        Form GetManageForm();
 
        /// <summary>
-       /// MachineIsRuning is passed to the form to reflect whether the machine is running.
+       /// machineIsRunning is passed to the form to reflect whether the machine is running.
        /// </summary>
-       Form GetLedShowForm(bool MachineIsRuning);
+       Form GetLedShowForm(bool machineIsRunning);
 
         void Close();
 

@@ -12,7 +12,7 @@ namespace BelnoFen.Motion.Manage
     public class MotionSystemManager : IMotionSystem
     {
         private SettingForm mngForm = null;
-        private HomeOffsetForm HOffForm = null;
+        private HomeOffsetForm homeOffsetForm = null;
         private LedShowForm ledForm = null;
 
         private string FilePath = "";
@@ -300,11 +300,11 @@ namespace BelnoFen.Motion.Manage
         /// </summary>
         public Form GetHomeOffSetForm()
         {
-            if (HOffForm == null)
+            if (homeOffsetForm == null)
             {
-                HOffForm = new HomeOffsetForm(this);
+                homeOffsetForm = new HomeOffsetForm(this);
             }
-            return HOffForm;
+            return homeOffsetForm;
         }
 
         internal IOParams GetIOMap(int cardIndex, int axisIndex, int ioIndex, IOType ioType)
@@ -319,7 +319,7 @@ namespace BelnoFen.Motion.Manage
             return null;
         }
                 
-        public Form GetLedShowForm(bool MachineIsRuning)
+        public Form GetLedShowForm(bool machineIsRunning)
         {
             if (ledForm == null)
             {
@@ -327,7 +327,7 @@ namespace BelnoFen.Motion.Manage
             }
             // The running flag is refreshed on every call, including when the cached window is
             // reused.
-            ledForm.MachineIsRunning = MachineIsRuning;
+            ledForm.MachineIsRunning = machineIsRunning;
             return ledForm;
         }
         
@@ -395,7 +395,7 @@ namespace BelnoFen.Motion.Manage
             if (!File.Exists(file))
             {
                 //如果运动配置文件不存在则抛出异常
-                throw new System.Exception(file + "文件不存在！");
+                throw new Exception(file + "文件不存在！");
             }
 
             else
@@ -499,7 +499,7 @@ namespace BelnoFen.Motion.Manage
             }
         }
 
-        private  void LoadController()
+        private void LoadController()
         {
             // The cards are rebuilt from scratch. Existing CardMap objects are closed first, so
             // their drivers are released.
@@ -507,14 +507,14 @@ namespace BelnoFen.Motion.Manage
             cardMaps.Clear();
             foreach (int cardIndex in cardParamsMaps.Keys)
             {
-                CardParams cardMap = cardParamsMaps[cardIndex];
+                CardParams cardParams = cardParamsMaps[cardIndex];
                 // A card with an empty ModuleFile gets no CardMap, so its axes and IOs never
                 // resolve, and the Create methods return null for them.
-                if (cardMap.ModuleFile != "")
+                if (cardParams.ModuleFile != "")
                 {
                     // A relative ModuleFile is resolved against the process working directory, not
                     // the config file's folder.
-                    var assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.GetFullPath(cardMap.ModuleFile));
+                    var assembly = System.Reflection.Assembly.LoadFile(System.IO.Path.GetFullPath(cardParams.ModuleFile));
                     foreach (var t in assembly.GetTypes())
                     {
                         // Every public concrete ICard type in the module is created and loaded. If
@@ -525,9 +525,9 @@ namespace BelnoFen.Motion.Manage
                             var card = Activator.CreateInstance(t) as ICard;
                             if (card != null)
                             {
-                                CardMap tmp = new CardMap(card, cardMap);
-                                tmp.Load();
-                                cardMaps[cardIndex] = tmp;
+                                CardMap cardMap = new CardMap(card, cardParams);
+                                cardMap.Load();
+                                cardMaps[cardIndex] = cardMap;
                             }
                         }
                     }
@@ -582,7 +582,7 @@ namespace BelnoFen.Motion.Manage
                 xe.SetAttribute("AxisIndex", axisParams.AxisIndex.ToString());
                 xe.SetAttribute("MapName", axisParams.MapName);
                 xe.SetAttribute("Scale", axisParams.Scale.ToString());
-                xe.SetAttribute("DirRvs", axisParams.DirRvs == true ? "1" : "0");
+                xe.SetAttribute("DirRvs", axisParams.DirRvs ? "1" : "0");
                 xe.SetAttribute("StartVel", axisParams.StartVel.ToString());
                 xe.SetAttribute("MaxSpeed", axisParams.MaxSpeed.ToString());
                 xe.SetAttribute("Vel", axisParams.Vel.ToString());
