@@ -272,7 +272,7 @@ namespace BelnoFen.Motion.Manage
             this.comMapName.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton() });
             this.comMapName.Name = "comMapName";
             this.comMapName.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
-            this.comMapName.SelectedIndexChanged += new System.EventHandler(this.ComMapName_SelectedIndexChanged);
+            this.comMapName.SelectedIndexChanged += new System.EventHandler(this.comMapName_SelectedIndexChanged);
 			this.comMapName.EditValueChanged += new System.EventHandler(this.comMapName_EditValueChanged);
 			// 
 			// splitContainer1

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -123,18 +121,17 @@ namespace BelnoFen.Motion.Manage
             return false;
         }
 
-        private void comMapName_EditValueChanged(object sender, System.EventArgs e)
+        private void comMapName_EditValueChanged(object sender, EventArgs e)
         {
             Framework.NotifyConfigChanged();
         }
 
-        private void ComMapName_SelectedIndexChanged(object sender, EventArgs e)
+        private void comMapName_SelectedIndexChanged(object sender, EventArgs e)
         {
             string name = tlMapTable.FocusedNode.GetValue("Item").ToString();
-            string mapName = tlMapTable.FocusedNode.GetValue("MapName").ToString();
-            // The combo box text replaces the value read from the node, because the node still
+            // The name comes from the combo box text, not from the node, because the node still
             // holds the old name while SelectedIndexChanged runs.
-            mapName = (sender as ComboBoxEdit).Text;
+            string mapName = (sender as ComboBoxEdit).Text;
             AxisParams axisParams = tlMapTable.FocusedNode.Tag as AxisParams;
             IAxis axis = tlMapTable.FocusedNode.Tag as IAxis;
             if (axisParams != null && tlMapTable.FocusedNode.ParentNode != null)
@@ -153,7 +150,7 @@ namespace BelnoFen.Motion.Manage
                         int axisIndex = axisParams.AxisIndex;
                         msm.AxisParamsMaps.Remove(axisParams);
                         tlMapTable.FocusedNode.Tag = cardNode.Card.Axes[axisIndex];
-                        System.Windows.Forms.MessageBox.Show("Delete MapName:" + axisParams.MapName + " successful!");
+                        MessageBox.Show("Delete MapName:" + axisParams.MapName + " successful!");
                     }
                     else if (!isSameName)
                     {
@@ -162,7 +159,7 @@ namespace BelnoFen.Motion.Manage
                     }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show("Have Same MapName:" + mapName);
+                        MessageBox.Show("Have Same MapName:" + mapName);
                         ReshowInfor();
                     }
                 }
@@ -193,7 +190,7 @@ namespace BelnoFen.Motion.Manage
                     }
                     else if (mapName != "" & isSameName)
                     {
-                        System.Windows.Forms.MessageBox.Show("Have Same MapName:" + mapName);
+                        MessageBox.Show("Have Same MapName:" + mapName);
                         ReshowInfor();
                     }
                 }
@@ -206,12 +203,11 @@ namespace BelnoFen.Motion.Manage
                 // CardNode
                 if (cardNode != null)
                 {
-                    int ioIndex = -1;
                     // Names are "IN<n>" or "OUT<n>", so the index starts after two or three
                     // characters. For example "OUT12" gives Substring(3, 2) = "12", so the index
                     // is 12, and "IN3" gives 3. "OUT" contains no "IN", so the test keeps outputs
                     // apart from inputs.
-                    ioIndex = name.IndexOf("IN") < 0 ? int.Parse(name.Substring(3, name.Length - 3)) : int.Parse(name.Substring(2, name.Length - 2));
+                    int ioIndex = name.IndexOf("IN") < 0 ? int.Parse(name.Substring(3, name.Length - 3)) : int.Parse(name.Substring(2, name.Length - 2));
                     // Card-level I/O is keyed with axis index -1, the same key ReshowInfor uses
                     // when it builds the card's own IN/OUT nodes.
                     int axisIndex = -1;
@@ -227,7 +223,7 @@ namespace BelnoFen.Motion.Manage
                         string oldName = ioParams.MapName;
                         ioParams.MapName = "";
                         tlMapTable.FocusedNode.Tag = ioParams;
-                        System.Windows.Forms.MessageBox.Show("Delete MapName:" + oldName + " successful!");
+                        MessageBox.Show("Delete MapName:" + oldName + " successful!");
                     }
                     else if(ioParams != null && mapName != "" && !isSameName)
                     {
@@ -247,7 +243,7 @@ namespace BelnoFen.Motion.Manage
                     }
                     else if(isSameName)
                     {
-                        System.Windows.Forms.MessageBox.Show("Have Same MapName:" + mapName);
+                        MessageBox.Show("Have Same MapName:" + mapName);
                         ReshowInfor();
                     }
                 }
@@ -257,10 +253,9 @@ namespace BelnoFen.Motion.Manage
                     // CardNode
                     if (cardMap != null)
                     {
-                        int ioIndex = -1;
                         // Same parse as for card-level I/O: "IN5" gives index 5 and "OUT5" gives
                         // index 5 under the output type.
-                        ioIndex = name.IndexOf("IN") < 0 ? int.Parse(name.Substring(3, name.Length - 3)) : int.Parse(name.Substring(2, name.Length - 2));
+                        int ioIndex = name.IndexOf("IN") < 0 ? int.Parse(name.Substring(3, name.Length - 3)) : int.Parse(name.Substring(2, name.Length - 2));
                         int axisIndex = -1;
                         if (axisParams != null)
                         {
@@ -303,7 +298,7 @@ namespace BelnoFen.Motion.Manage
                         }
                         else if (isSameName)
                         {
-                            System.Windows.Forms.MessageBox.Show("Have Same MapName:" + mapName);
+                            MessageBox.Show("Have Same MapName:" + mapName);
                             ReshowInfor();
                         }
                     }
@@ -533,7 +528,7 @@ namespace BelnoFen.Motion.Manage
             Uri rltPath = new Uri(Application.StartupPath + "/").MakeRelativeUri(pathUri);
             // MakeRelativeUri escapes characters such as spaces as "%20". Unescaping gives back a
             // plain path.
-            return System.Uri.UnescapeDataString(rltPath.ToString());
+            return Uri.UnescapeDataString(rltPath.ToString());
         }
 
         private void SettingForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -600,7 +595,7 @@ namespace BelnoFen.Motion.Manage
 
         private void tlMapTable_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            System.Windows.Forms.Form form = null;
+            Form form = null;
             // A tree with no nodes, as with no cards, has no focused node to open.
             if (this.tlMapTable.FocusedNode == null)
             {
