@@ -148,7 +148,7 @@ namespace BelnoFen.Motion.Manage
 		    this.btnJogNegative.Text = "JOG-";
 		    this.btnJogNegative.UseVisualStyleBackColor = true;
 		    this.btnJogNegative.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btnJogNegative_MouseDown);
-		    this.btnJogNegative.MouseUp += new System.Windows.Forms.MouseEventHandler(this.btnJogNegative_MouseUp);
+		    this.btnJogNegative.MouseUp += new System.Windows.Forms.MouseEventHandler(this.btnJog_MouseUp);
 		    // 
 		    // btnStop
 		    // 
@@ -179,7 +179,7 @@ namespace BelnoFen.Motion.Manage
 		    this.btnJogPositive.Text = "JOG+";
 		    this.btnJogPositive.UseVisualStyleBackColor = true;
 		    this.btnJogPositive.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btnJogPositive_MouseDown);
-		    this.btnJogPositive.MouseUp += new System.Windows.Forms.MouseEventHandler(this.btnJogNegative_MouseUp);
+		    this.btnJogPositive.MouseUp += new System.Windows.Forms.MouseEventHandler(this.btnJog_MouseUp);
 		    // 
 		    // lblState
 		    // 
@@ -242,7 +242,7 @@ namespace BelnoFen.Motion.Manage
             }
         }
 
-        private void btnJogNegative_MouseUp(object sender, MouseEventArgs e)
+        private void btnJog_MouseUp(object sender, MouseEventArgs e)
         {
             if (mgr.IsInitialized)
             {
@@ -251,8 +251,7 @@ namespace BelnoFen.Motion.Manage
         }
 
         /// <summary>
-        /// JOG+ has no MouseUp handler of its own; its MouseUp is wired to btnJogNegative_MouseUp,
-        /// which stops the axis in either direction.
+        /// JOG+ and JOG- share btnJog_MouseUp, which stops the axis in either direction.
         /// </summary>
         private void btnJogPositive_MouseDown(object sender, MouseEventArgs e)
         {
