@@ -50,16 +50,13 @@ namespace BelnoFen
         private Dictionary<string, object> parameters;
         public SystemEventArgs()
         {
-           this. eventType = SystemEventArgs.UNKNOW;
             parameters = new Dictionary<string, object>();
             eventType = SystemEventArgs.UNKNOW;
         }
 
         public SystemEventArgs(string eventType)
         {
-          this.  eventType = SystemEventArgs.UNKNOW;
             parameters = new Dictionary<string, object>();
-            // An explicit type replaces the UNKNOW default set just above.
             this.eventType = eventType;
         }
 
