@@ -58,7 +58,7 @@ namespace BelnoFen.Structs
                 // A value that does not parse becomes 0. Values are written and read with a dot,
                 // whatever the culture, as commas part the items.
                 double.TryParse(valueStrs[1], NumberStyles.Float, CultureInfo.InvariantCulture, out val);
-                AxisItem item = new AxisItem() { Name = valueStrs[0], Value = val, WaitDone = (YesNo)valueStrs[2] };
+                AxisItem item = new AxisItem() { Name = valueStrs[0], Value = val, WaitDone = valueStrs[2] };
                 il.Add(item);
             }
         }
@@ -104,8 +104,7 @@ namespace BelnoFen.Structs
         {
             if (value is string)
             {
-                AxisList iol = value as string;
-                return iol;
+                return (AxisList)(value as string);
             }
             return base.ConvertFrom(context, culture, value);
         }
@@ -159,7 +158,7 @@ namespace BelnoFen.Structs
 
         private string name = "Unname";
         private double value = 0.00;
-        private YesNo waitDone = (YesNo)true;
+        private YesNo waitDone = true;
 
         public AxisItem Clone()
         {

@@ -42,7 +42,7 @@ namespace BelnoFen.Structs
         {
             // Uses "," between name and value, while IoList writes and parses ":" inside an item,
             // so this text cannot be fed back to IoList.
-            return Name.ToString() + ",".ToString() + Value.ToString();
+            return Name.ToString() + "," + Value.ToString();
         }
         [MyDisplayName("信号名称")]
         public OutList Name
@@ -53,10 +53,10 @@ namespace BelnoFen.Structs
         [MyDisplayName("值")]
         public Switch Value
         {
-            get { return m_v; }
-            set { m_v = value; }
+            get { return this.value; }
+            set { this.value = value; }
         }
-        private Switch m_v = false;
+        private Switch value = false;
     }
 
     [TypeConverter(typeof(IoListConverter))]

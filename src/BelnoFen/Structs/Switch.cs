@@ -71,12 +71,12 @@ namespace BelnoFen.Structs
         /// </summary>
         public static implicit operator bool(Switch v)
         {
-            return v == (Switch)null ? false : v.value;
+            return v == null ? false : v.value;
         }
 
         public static implicit operator string(Switch v)
         {
-            return v == (Switch)null ? "关" : v.Value ? "开" : "关";
+            return v == null ? "关" : v.Value ? "开" : "关";
 
         }
 

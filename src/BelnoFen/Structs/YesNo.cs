@@ -41,13 +41,13 @@ namespace BelnoFen.Structs
 
         public static implicit operator bool(YesNo v)
         {
-            // Casting to Switch makes the comparison use Switch's null-safe operator.
-            return v == (Switch)null ? false : v.Value;
+            // The comparison uses Switch's null-safe operator.
+            return v == null ? false : v.Value;
         }
 
         public static implicit operator string(YesNo v)
         {
-            return v == (Switch)null ? "否" : v.ToString();
+            return v == null ? "否" : v.ToString();
         }
         public override string ToString()
         {

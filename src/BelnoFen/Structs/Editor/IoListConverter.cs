@@ -29,8 +29,7 @@ namespace BelnoFen.Structs.Editor
         {
             if (value is string)
             {
-                string str = value as string;
-                return (IoList)str;
+                return (IoList)(value as string);
             }
             else
                 return base.ConvertFrom(context, culture, value);

@@ -14,7 +14,7 @@ namespace BelnoFen.Structs.Editor
     public class SwitchEditor : UITypeEditor
     {
         private IWindowsFormsEditorService edSvc = null;
-        private Switch v = (Switch)false;
+        private Switch selected = false;
 
         private EventHandler ehs;
         private bool isOk = false;
@@ -23,7 +23,7 @@ namespace BelnoFen.Structs.Editor
             if (edSvc != null)
             {
                 isOk = true;
-                v = (Switch)false;
+                selected = false;
 
                 edSvc.CloseDropDown();
 
@@ -35,7 +35,7 @@ namespace BelnoFen.Structs.Editor
             if (edSvc != null)
             {
                 isOk = true;
-                v = (Switch)true;
+                selected = true;
 
                 edSvc.CloseDropDown();
             }
@@ -70,32 +70,32 @@ namespace BelnoFen.Structs.Editor
 
             if (edSvc != null)
             {
-                Button btnOnFun = CreateButton("开", Color.Green, Color.White);
-                btnOnFun.Click += new System.EventHandler(btnOn_Click);
-                Button btnOffFun = CreateButton("关", Color.Red, Color.White);
-                btnOffFun.Click += new System.EventHandler(btnOff_Click);
+                Button btnOn = CreateButton("开", Color.Green, Color.White);
+                btnOn.Click += new System.EventHandler(btnOn_Click);
+                Button btnOff = CreateButton("关", Color.Red, Color.White);
+                btnOff.Click += new System.EventHandler(btnOff_Click);
 
-                Panel c = new Panel()
+                Panel panel = new Panel()
                 {
                     Size = new Size(50, 50)
                 };
 
 
                 //控件添加到面板上
-                c.Controls.Add(btnOffFun);
-                c.Controls.Add(btnOnFun);
+                panel.Controls.Add(btnOff);
+                panel.Controls.Add(btnOn);
                 //显示面板控件在弹出框内
-                edSvc.DropDownControl(c);
+                edSvc.DropDownControl(panel);
                 // The panel and its buttons are done with once the drop-down closes.
-                c.Dispose();
+                panel.Dispose();
                 // DropDownControl blocks until CloseDropDown, so the button handlers have already
-                // set v and isOk by this point.
+                // set selected and isOk by this point.
                 if (!isOk)
                 {
                     return value;
                 }
 
-                return v;
+                return selected;
             }
 
             return base.EditValue(context, provider, value);

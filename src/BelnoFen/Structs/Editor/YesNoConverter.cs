@@ -30,8 +30,7 @@ namespace BelnoFen.Structs.Editor
 
             if (value is string)
             {
-                string str = value as string;
-                return (YesNo)str;
+                return (YesNo)(value as string);
 
             }
             else

@@ -12,7 +12,7 @@ namespace BelnoFen.Structs.Editor
     public class YesNoEditor : UITypeEditor
     {
         private IWindowsFormsEditorService edSvc = null;
-        private YesNo v = (YesNo)false;
+        private YesNo selected = false;
 
 
         private EventHandler ehs;
@@ -22,7 +22,7 @@ namespace BelnoFen.Structs.Editor
             if (edSvc != null)
             {
                 isOk = true;
-                v = (YesNo)false;
+                selected = false;
 
                 edSvc.CloseDropDown();
 
@@ -34,7 +34,7 @@ namespace BelnoFen.Structs.Editor
             if (edSvc != null)
             {
                 isOk = true;
-                v = (YesNo)true;
+                selected = true;
 
                 edSvc.CloseDropDown();
             }
@@ -69,24 +69,24 @@ namespace BelnoFen.Structs.Editor
 
             if (edSvc != null)
             {
-                Button btnOnFun = CreateButton("是", Color.Green, Color.White);
-                btnOnFun.Click += new System.EventHandler(btnOn_Click);
-                Button btnOffFun = CreateButton("否", Color.Red, Color.White);
-                btnOffFun.Click += new System.EventHandler(btnOff_Click);
+                Button btnOn = CreateButton("是", Color.Green, Color.White);
+                btnOn.Click += new System.EventHandler(btnOn_Click);
+                Button btnOff = CreateButton("否", Color.Red, Color.White);
+                btnOff.Click += new System.EventHandler(btnOff_Click);
 
-                Panel c = new Panel()
+                Panel panel = new Panel()
                 {
                     Size = new Size(50, 50)
                 };
 
 
                 //控件添加到面板上
-                c.Controls.Add(btnOffFun);
-                c.Controls.Add(btnOnFun);
+                panel.Controls.Add(btnOff);
+                panel.Controls.Add(btnOn);
                 //显示面板控件在弹出框内
-                edSvc.DropDownControl(c);
+                edSvc.DropDownControl(panel);
                 // The panel and its buttons are done with once the drop-down closes.
-                c.Dispose();
+                panel.Dispose();
                 // Reached only after the drop-down closes, so isOk shows whether a button was
                 // pressed.
                 if (!isOk)
@@ -94,7 +94,7 @@ namespace BelnoFen.Structs.Editor
                     return value;
                 }
 
-                return v;
+                return selected;
             }
 
             return base.EditValue(context, provider, value);
