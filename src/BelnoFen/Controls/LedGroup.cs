@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using System.Drawing.Design;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.Resources;
 
 
 namespace BelnoFen.Controls
@@ -99,15 +96,15 @@ namespace BelnoFen.Controls
                 Brush brush = new SolidBrush(val ? OnColor : OffColor);
                 // Images are used only when both OnImage and OffImage are set; otherwise drawn
                 // ellipses are used.
-                if (onImage != null & offImage != null)
+                if (onImage != null && offImage != null)
                 {
                     if (!Orientation)
                     {
-                        g.DrawImage((BitVal & (1 << (i & 0x1f))) > 0 ? OnImage : OffImage, new Rectangle(i * (LedWidth + LedDistance) + 20, 0, LedWidth, LedHeight));
+                        g.DrawImage(val ? OnImage : OffImage, new Rectangle(i * (LedWidth + LedDistance) + 20, 0, LedWidth, LedHeight));
                     }
                     else
                     {
-                        g.DrawImage((BitVal & (1 << (i & 0x1f))) > 0 ? OnImage : OffImage, new Rectangle(0, i * (LedHeight + LedDistance) + LedSpace, LedWidth, LedHeight));
+                        g.DrawImage(val ? OnImage : OffImage, new Rectangle(0, i * (LedHeight + LedDistance) + LedSpace, LedWidth, LedHeight));
                     }
                 }
                 else

@@ -85,7 +85,7 @@ namespace Motion.DMC
             if (!openFlag)
                 return;
             DomoveRunFlag = false;
-            System.Threading.Thread.Sleep(10);
+            Thread.Sleep(10);
             Dmc1380.d1000_board_close();
         }
 

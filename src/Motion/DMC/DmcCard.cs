@@ -50,7 +50,7 @@ namespace Motion.DMC
         {
             // Both an empty path and a missing file clear IsInitialized before the exception is
             // thrown.
-            if (configFile == "" || !System.IO.File.Exists(configFile))
+            if (configFile == "" || !File.Exists(configFile))
             {
                 IsInitialized = false;
                 throw new Exception(configFile + "文件不存在！");
@@ -143,7 +143,7 @@ namespace Motion.DMC
             {
 
                 // Unlike Dmc1380Y.init, only exactly 0 is treated as "no card found".
-                if ((Dmc1380.d1000_board_init()) == 0)
+                if (Dmc1380.d1000_board_init() == 0)
                 {
                     throw new Exception("未找到卡号为" + CardNo + "的DMC轴卡，初始化失败！");
                 }

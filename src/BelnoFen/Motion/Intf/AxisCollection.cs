@@ -41,7 +41,7 @@ namespace BelnoFen.Motion.Intf
             /// </summary>
             public System.Collections.IEnumerator GetEnumerator {
                 get { 
-                    return (System.Collections.IEnumerator) axes.GetEnumerator();                
+                    return axes.GetEnumerator();                
                 }
             }
 

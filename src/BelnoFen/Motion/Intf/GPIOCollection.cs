@@ -30,7 +30,7 @@ namespace BelnoFen.Motion.Intf
         /// </summary>
         public System.Collections.IEnumerator GetEnumerator()
         {
-            return (System.Collections.IEnumerator)ios.GetEnumerator();
+            return ios.GetEnumerator();
         }
         public int IndexOf(IGPIO io) => ios.IndexOf(io);
 
